@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Base of every dialog: each button under it reaches OnClick; DialogMgr calls the scene hooks.
+/// </summary>
+public class UIDialogBase : MonoBehaviour
+{
+    protected virtual void Awake()
+    {
+        foreach (var btn in GetComponentsInChildren<Button>(true))
+        {
+            var button = btn;
+            button.onClick.AddListener(() => OnClick(button));
+        }
+    }
+
+    public virtual void OnClick(Button btn)
+    {
+    }
+
+    public virtual void OnSceneActivated(params object[] sceneData)
+    {
+    }
+
+    public virtual void OnSceneDeactivated()
+    {
+    }
+
+    /// <summary>
+    /// Closes the dialog on top.
+    /// </summary>
+    public virtual void OnBackPressed()
+    {
+        DialogMgr.instance.OnBackPressed();
+    }
+}

@@ -101,7 +101,7 @@ public static class Scene
     {
         var ui = type.Namespace == "UnityEngine.UI" ? new[] { typeof(RectTransform) } : new Type[0];
         var obj = Make(name, parent, position, ui);
-        return type == typeof(GameObject) ? obj : type == typeof(Transform) ? obj.transform : obj.AddComponent(type);
+        return type == typeof(GameObject) ? obj : obj.AddComponent(type);
     }
 }
 

@@ -1,5 +1,6 @@
 // Stand-in for the C++ app that hosts the player: it prints what it gets and answers as the app would.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -67,11 +68,6 @@ public class CppApp
 
     static string Text(Dictionary<string, string> map)
     {
-        var parts = new List<string>();
-        foreach (var pair in map)
-        {
-            parts.Add(pair.Key + "=" + pair.Value);
-        }
-        return string.Join(", ", parts);
+        return string.Join(", ", map.Select(pair => pair.Key + "=" + pair.Value));
     }
 }

@@ -51,6 +51,7 @@ namespace BELSALIA
         private ZENDENIACameraControl cameraControl;
 
         public bool marquee = false;
+        private IEnumerator routineMarquee;
 
         // Use this for initialization
         void Start()
@@ -84,7 +85,8 @@ namespace BELSALIA
                 });
             }
 
-            StartCoroutine(Update_Marquee());
+            routineMarquee = Update_Marquee();
+            StartCoroutine(routineMarquee);
 
 
             // Clicking this building swaps between visitor and manager menus and resets the camera
@@ -281,9 +283,16 @@ namespace BELSALIA
             }
         }
 
+        private void OnEnable()
+        {
+            // Resumes the marquee that OnDisable stopped; before Start there is none yet.
+            if (routineMarquee != null)
+                StartCoroutine(routineMarquee);
+        }
+
         private void OnDisable()
         {
-            StopCoroutine(Update_Marquee());
+            StopCoroutine(routineMarquee);
         }
 
         /// <summary>

@@ -19,11 +19,8 @@ namespace BELSALIA
             instance = this;
             foreach (var e in arrBtn3D)
             {
-                // Copies the loop item into a local before the lambda captures it, so each handler
-                // keeps its own marker.
-                var btnTemp = e;
                 Event3D.addEvent(e.gameObject, () => {
-                    onClick3D(btnTemp);
+                    onClick3D(e);
                 });
             }
 

@@ -10,8 +10,7 @@ public class UIDialogBase : MonoBehaviour
     {
         foreach (var btn in GetComponentsInChildren<Button>(true))
         {
-            var button = btn;
-            button.onClick.AddListener(() => OnClick(button));
+            btn.onClick.AddListener(() => OnClick(btn));
         }
     }
 

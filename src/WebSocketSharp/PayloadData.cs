@@ -50,11 +50,11 @@ namespace WebSocketSharp
         #region Internal Properties
 
         /// <summary>
-        /// The first two bytes, big-endian; 1005 (no status) where there are fewer.
+        /// The first two bytes, big-endian; NoStatusReceived where there are fewer.
         /// </summary>
         internal ushort Code {
             get {
-                return _data.Length < 2 ? (ushort) 1005 : (ushort) ((_data[0] << 8) | _data[1]);
+                return _data.Length < 2 ? (ushort) CloseStatusCode.NoStatusReceived : (ushort) ((_data[0] << 8) | _data[1]);
             }
         }
 

@@ -2,7 +2,7 @@ using Xunit;
 using static Player;
 
 /// <summary>
-/// Jobs 11-16: each dialog, opened as the program opens it and clicked as the example clicks.
+/// Each dialog, opened as the program opens it and clicked as the example clicks.
 /// </summary>
 public class DialogTests
 {

@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 17 and 18: the event data of a close and of an error.
+/// The event data of a close and of an error.
 /// </summary>
 public class WebSocketTests
 {

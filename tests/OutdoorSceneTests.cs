@@ -6,9 +6,9 @@ using Xunit;
 using static Player;
 
 /// <summary>
-/// Jobs 1-10: the outdoor scene, its menus, marquee, robot and navigation, as the example runs them.
+/// The outdoor scene, its menus, marquee, robot and navigation, as the example runs them.
 /// </summary>
-public class JobTests
+public class OutdoorSceneTests
 {
     static UIRootBELSALIA Root => UIRootBELSALIA.instance;
 
